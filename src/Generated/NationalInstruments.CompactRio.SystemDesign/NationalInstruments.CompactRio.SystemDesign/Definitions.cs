@@ -1,0 +1,3 @@
+namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
+{
+}

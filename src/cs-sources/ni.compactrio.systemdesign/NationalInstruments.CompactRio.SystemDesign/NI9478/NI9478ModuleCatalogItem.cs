@@ -1,0 +1,36 @@
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.CompactRio.Resources;
+using NationalInstruments.Core;
+using NationalInstruments.DecisionTrees;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.IO;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemManagement.Property;
+using NationalInstruments.SystemModel;
+using NationalInstruments.SystemModel.Filters;
+
+namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
+{
+    /// <summary>
+    /// SourceModel CatalogItem class of the NI 9478
+    /// </summary>
+    [ExportItemToCatalog(typeof(NI9478ModuleCatalogItem), AccessModifier = CatalogAccessModifier.ImplicitCatalog)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
+    public class NI9478ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
+    {
+        private const string LocalName = "NI_9478";
+        private const int ProductId = 29466;
+
+        /// <summary>
+        /// The catalog name of the NI 9478 module.
+        /// </summary>
+        public static readonly XName Name = XName.Get(LocalName, "http://www.ni.com/CompactRio/SystemModel");
+
+        /// <inheritdoc/>
+        public void Build(ICatalogItemBuilder builder)
+        {
+            CSeriesModuleBuilder.BuildCSeriesModule(builder, LocalName);
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.DecisionTrees;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.IO;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemManagement.Property;
+using NationalInstruments.SystemModel;
+using NationalInstruments.Pxi.SystemModel;
+
+namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
+{
+    /// <summary>
+    /// SourceModel CatalogItem class of the PXIe-7822R.
+    /// </summary>
+    /// <remarks>
+    /// Export information must be in the catalog item itself or the inheriting object
+    /// or it will be filtered out when dynamic modules are loaded.
+    /// </remarks>
+    [ExportItemToCatalog(typeof(Pxie7822RCatalogItem))]
+    [PartMetadata("RequiredFeatureToggle", "CompactRio.FeatureToggle.SystemDesignerRSeriesSupport")]
+    [WithHardwareIdentifierMetadata(7, 4243, 30646)]
+    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem))]
+    public class Pxie7822RCatalogItem : ICatalogItemExport<RSeriesBoardFormFactorKind>
+    {
+        private const string LocalName = "PXIe-7822R";
+        private const string ModelNumber = "7822";
+
+        /// <summary>
+        /// The catalog name of the PXIe-7822R.
+        /// </summary>
+        public static readonly XName Name = XName.Get(LocalName, "http://www.ni.com/CompactRio/SystemModel");
+
+        /// <inheritdoc/>
+        public void Build(ICatalogItemBuilder builder)
+        {
+            RSeriesBuilder.BuildRSeries(builder, LocalName, LocalName, ModelNumber);
+        }
+    }
+}
