@@ -14,7 +14,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
     public class CompactRioResources : IAssemblyResources
     {
         // Not the translations that will be found by the shell, so keyed to English.
-        private static readonly ResourceManager _contextHelpResourceManager = new ResourceManager("NationalInstruments.CompactRio.Resources.ContextHelp.resources", typeof(CompactRioResources).Assembly);
+        private static readonly ResourceManager _contextHelpResourceManager = new ResourceManager("NationalInstruments.CompactRio.Resources.ContextHelp", typeof(CompactRioResources).Assembly);
         /// <summary>
         /// Implementation of the IAssemblyResources() member which returns the compactrio assembly resource manager.
         /// </summary>

@@ -16,6 +16,11 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         private static readonly XNamespace _xmlNamespace = CrioSystemModelNamespaceSchema.XmlNamespace;
 
         /// <summary>
+        /// The namespace of the cRIO kinds and catalog items.
+        /// </summary>
+        public const string CrioModelPersistenceNamespace = CrioSystemModelNamespaceSchema.XmlNamespaceName;
+
+        /// <summary>
         /// Mode modules should operate within elements of the slot in which a module resides.
         /// Modules that need to operate in more than one mode would contain
         /// multiple elements of the slotProgrammingModes element.

@@ -21,8 +21,8 @@ using System.ComponentModel.Composition;
 namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
 {
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(CompactRioNamespaces.CompactRioSystemModel,
-                            CompactRioNamespaces.DaqMxSystemModel)]
+    [ProcessServiceBuilder(CrioSystemModelNamespaceSchema.XmlNamespaceName,
+                            DAQmxSystemModel.SystemModelNamespace)]
     internal class CrioSystemDiagramViewServiceBuilder : IProcessServiceBuilder
     {
         private readonly ICompositionHost _host;

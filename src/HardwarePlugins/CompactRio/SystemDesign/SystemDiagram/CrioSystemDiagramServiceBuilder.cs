@@ -1,6 +1,5 @@
 using NationalInstruments.CompactRio.SystemDesign.SystemManagement;
 using NationalInstruments.CompactRio.SystemDesign.SystemModel;
-using NationalInstruments.CompactRio.SystemDesign.SystemModel.Envoys;
 using NationalInstruments.ConfigurationInfrastructure;
 using NationalInstruments.DAQmx.SystemDesign.SystemModel;
 using NationalInstruments.ModelEntityDesign;
@@ -23,7 +22,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
     /// Implements <see cref="IProcessServiceBuilder"/> for Real-time system diagram editing.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(CrioSystemModel.SystemModelNamespace, SystemDesignerSystemModel.SystemModelNamespace, DAQmxSystemModel.SystemModelNamespace)]
+    [ProcessServiceBuilder(CrioSystemModelNamespaceSchema.XmlNamespaceName, SystemDesignerSystemModel.SystemModelNamespace, DAQmxSystemModel.SystemModelNamespace)]
     public class CrioSystemDiagramServiceBuilder : IProcessServiceBuilder
     {
         /// <inheritdoc />
