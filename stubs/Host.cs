@@ -6,7 +6,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
+using NationalInstruments.CommonModel;
 using NationalInstruments.Composition;
+using NationalInstruments.Design;
+using NationalInstruments.MetaDiagram.Design;
+using NationalInstruments.Resources;
+using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.IO;
 using NationalInstruments.SystemModel;
@@ -106,6 +111,31 @@ namespace NationalInstruments.SystemDesigner
             return content;
         }
 
+        /// <summary>Shows the configuration pane of the content: each command content service registered for its kind adds its commands.</summary>
+        public CommandPresentationContext ShowConfigurationPane(ISystemModelContent content, DocumentEditSite site)
+        {
+            var context = new CommandPresentationContext(site);
+            foreach (var service in content.QueryService<CommandContentService>())
+            {
+                service.CreateConfigurationPaneCommandContent(context, content);
+            }
+            return context;
+        }
+
+        /// <summary>Runs the error detectors registered for the kind of each content of the diagram.</summary>
+        public IReadOnlyList<ReportedError> DetectErrors(SystemModelFacade diagram)
+        {
+            var reporter = new ErrorReporter(Composition);
+            foreach (var content in diagram.Root.SelfAndDescendantProcesses.Skip(1))
+            {
+                foreach (var detector in content.QueryService<ErrorDetector>())
+                {
+                    detector.Check(content, reporter);
+                }
+            }
+            return reporter.Errors;
+        }
+
         /// <summary>Puts a module into a chassis slot, whose connector must take the module's.</summary>
         public void PutInSlot(ISystemModelContent slot, ISystemModelContent module)
         {
@@ -116,6 +146,42 @@ namespace NationalInstruments.SystemDesigner
                 throw new InvalidOperationException(module.Name + " does not fit into " + slot.Name);
             }
             ((SystemModelContent)slot).Add((SystemModelContent)module);
+        }
+    }
+
+    /// <summary>An error that an error detector reported, with its text.</summary>
+    public sealed class ReportedError
+    {
+        internal ReportedError(ISystemModelContent content, MessageDescriptor message, string text)
+        {
+            Content = content;
+            Message = message;
+            Text = text;
+        }
+
+        public ISystemModelContent Content { get; }
+
+        public MessageDescriptor Message { get; }
+
+        public string Text { get; }
+    }
+
+    /// <summary>Keeps the errors reported, with their texts from the string resource providers.</summary>
+    internal sealed class ErrorReporter : IErrorReporter
+    {
+        private readonly ICompositionHost _host;
+
+        public ErrorReporter(ICompositionHost host)
+        {
+            _host = host;
+        }
+
+        public List<ReportedError> Errors { get; } = new List<ReportedError>();
+
+        public void SetErrorOnResource(ISystemModelContent content, MessageDescriptor message)
+        {
+            var provider = _host.GetExports<IStringResourceProvider>().FirstOrDefault(e => (string)e.Metadata["ResourceDictionary"] == message.ResourceDictionary);
+            Errors.Add(new ReportedError(content, message, provider?.Value.Descriptions.GetString(message.MessageKey)));
         }
     }
 
