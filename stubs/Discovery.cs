@@ -37,7 +37,7 @@ namespace NationalInstruments.DecisionTrees
     using NationalInstruments.SystemModel;
 
     /// <summary>
-    /// The host's discovery: hands each resource to the creation services whose tags name its expert, puts the
+    /// The host's discovery: decides which creation services take each resource by their tags, hands each resource to the creation services whose tags name its expert, puts the
     /// modules into their slots, lets the resource change services update the content from the bags, and deploys
     /// changes and runs operations on what it found.
     /// </summary>
@@ -86,6 +86,7 @@ namespace NationalInstruments.DecisionTrees
             foreach (var pair in _resources.Where(p => p.Value.BackEnd == backEnd).ToList())
             {
                 var bag = backEnd.GetBagForResource(pair.Value.Resource);
+                context.UpdateSymbolFromBag(bag, SystemAttribute.TcpFullDnsName, DiscoverySymbols.HardwareAlias, pair.Key);
                 foreach (var service in pair.Key.QueryService<SystemApiResourceChangeService>())
                 {
                     service.UpdateContent(backEnd, pair.Key, bag, context);
@@ -136,6 +137,7 @@ namespace NationalInstruments.DecisionTrees
                 return;
             }
             var module = (SystemModelContent)_host.GetCatalogTemplate(CompactDAQModuleCatalogItem.Name).Clone();
+            module.SetValue(DiscoverySymbols.HardwareAlias, "Mod" + slot.GetValue(Symbols.SlotNumber));
             module.SetValue(Symbols.ModelName, ((uint)bag[AttributeTag.ModelNumber]).ToString(System.Globalization.CultureInfo.InvariantCulture));
             module.SetValue(DiscoverySymbols.SupportedResetModes, (int)bag.GetPropertyOrDefault(AttributeTag.SupportedResetModes, 0));
             module.SetValue(DiscoverySymbols.SupportedSelfTestModes, (int)bag.GetPropertyOrDefault(AttributeTag.SupportedSelfTestModes, 0));
@@ -164,10 +166,10 @@ namespace NationalInstruments.DecisionTrees
                 _backEnd = backEnd;
             }
 
+            /// <summary>Creates the content, or gives the content created for the resource before.</summary>
             public ISystemModelContent CreateContentForResource(IDiscoveryResource resource, XName catalogName, string uniqueName)
             {
-                var content = _service._host.AddContent(_service.Model, catalogName);
-                content.SetValue(DiscoverySymbols.HardwareAlias, uniqueName);
+                var content = GetAssociatedContentForResource(resource) ?? _service._host.AddContent(_service.Model, catalogName);
                 AssociateResourceWithExistingContent(resource, content, uniqueName);
                 return content;
             }

@@ -14,6 +14,7 @@ using NationalInstruments.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.IO;
+using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Mapping;
 
@@ -59,6 +60,9 @@ namespace NationalInstruments.SystemDesigner
                 ItemMap.Add(new HardwareIdentifier((int)item.Metadata["BusType"], (int)item.Metadata["VendorId"], (int)item.Metadata["ProductId"]), item.Name);
             }
             Composition.AddExportedValue(ItemMap);
+            Discovery = new DecisionTrees.DiscoveryService(this);
+            Composition.AddExportedValue<IDeploymentManager>(Discovery);
+            Composition.AddExportedValue<IProductDeploymentOperations>(Discovery);
             var helper = new ProcessServiceBuilderHelper(Services, GetKind);
             Builders = Composition.GetExports<IProcessServiceBuilder>().Select(e => e.Value).ToList();
             foreach (var builder in Builders)
@@ -76,6 +80,9 @@ namespace NationalInstruments.SystemDesigner
         public IReadOnlyList<IProcessServiceBuilder> Builders { get; }
 
         public ServiceRegistry Services { get; } = new ServiceRegistry();
+
+        /// <summary>Gets the host's discovery, which every diagram is matched against.</summary>
+        public DecisionTrees.DiscoveryService Discovery { get; }
 
         public HardwareIdentifierToCatalogItemMap ItemMap { get; } = new HardwareIdentifierToCatalogItemMap();
 
@@ -101,7 +108,17 @@ namespace NationalInstruments.SystemDesigner
         }
 
         /// <summary>Creates an empty system diagram.</summary>
-        public SystemModelFacade CreateDiagram() => new SystemModelFacade(Composition, Services, GetCatalogTemplate);
+        public SystemModelFacade CreateDiagram() => new SystemModelFacade(Composition, Services, GetCatalogTemplate) { Discovery = Discovery.Model };
+
+        /// <summary>Copies the identity of the content's discovered match onto it, through the module update services of its kind.</summary>
+        public void UpdateFromDiscovery(IProcess content)
+        {
+            var match = (IProcess)content.FindMatchingDiscoveryContent();
+            foreach (var service in content.QueryService<IModuleUpdateCustomizationService>())
+            {
+                service.UpdateDiagramProcessToMatchDiscovery(content.Curator, match, content);
+            }
+        }
 
         /// <summary>Creates the content of a catalog item in the diagram.</summary>
         public SystemModelContent AddContent(SystemModelFacade diagram, XName catalogName)

@@ -25,7 +25,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
     }
 
     /// <summary>A simulated cRIO: its system, chassis, FPGA and module resources.</summary>
-    public sealed class SimulatedCrio : ISystemApiBackEnd
+    public sealed class SimulatedCrio : ISystemApiBackEnd, NationalInstruments.SystemManagement.IRemoteSystem
     {
         /// <summary>The tag under which slot i's program mode is kept (the plug-in's CrioComboChassisSlotProgramMode0 + i).</summary>
         public static readonly AttributeTag SlotProgramMode0 = new AttributeTag(0x20004000, PropertyType.String);
@@ -43,6 +43,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
                 [SystemAttribute.TcpFullDnsName] = hostname,
             });
             SystemResource = system;
+            ProductId = productId;
             var chassis = new Dictionary<AttributeTag, SysProperty>
             {
                 [AttributeTag.ModelNumber] = (uint)productId,
@@ -76,6 +77,12 @@ namespace NationalInstruments.SystemApi.SystemManagement
         }
 
         public IDiscoveryResource SystemResource { get; }
+
+        public string DeviceClass { get; set; } = "cRIO";
+
+        public string OperatingSystemArchitecture { get; set; } = "NI-Linux x64";
+
+        public int ProductId { get; }
 
         public IDiscoveryResource ChassisResource { get; }
 

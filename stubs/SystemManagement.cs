@@ -46,7 +46,7 @@ namespace NationalInstruments
                 return null;
             }
             var root = content.GetRootAncestorOrSelf();
-            var rootMatch = discovery.Root.Children.FirstOrDefault(d => HardwareMatchComparer.For(root).CompareContents(root, d).MatchType != HardwareMatchType.None);
+            var rootMatch = discovery.Root.Children.FirstOrDefault(d => HardwareMatchComparer.For(root).Compare(root, d).MatchType != HardwareMatchType.None);
             if (rootMatch == null || root == content)
             {
                 return rootMatch;
@@ -115,7 +115,8 @@ namespace NationalInstruments.SystemManagement
     {
         bool MeetsBasicMatchCriteria(ISystemModelContent a, ISystemModelContent b);
 
-        HardwareCompareResult<ISystemModelContent> CompareContents(ISystemModelContent a, ISystemModelContent b);
+        /// <summary>Compares two contents by this comparer's rules.</summary>
+        HardwareCompareResult<ISystemModelContent> Compare(ISystemModelContent a, ISystemModelContent b);
     }
 
     /// <summary>
@@ -140,7 +141,7 @@ namespace NationalInstruments.SystemManagement
             return symbols.All(s => SymbolValuesAreEqual(a, b, s));
         }
 
-        public HardwareCompareResult<ISystemModelContent> CompareContents(ISystemModelContent a, ISystemModelContent b)
+        public HardwareCompareResult<ISystemModelContent> Compare(ISystemModelContent a, ISystemModelContent b)
         {
             if (!MeetsBasicMatchCriteria(a, b))
             {
@@ -153,6 +154,10 @@ namespace NationalInstruments.SystemManagement
             return new HardwareCompareResult<ISystemModelContent>(a, b, all ? HardwareMatchType.All : HardwareMatchType.Basic);
         }
 
+        /// <summary>Compares two contents by the comparer registered for their kind.</summary>
+        protected HardwareCompareResult<ISystemModelContent> CompareContents(ISystemModelContent a, ISystemModelContent b) =>
+            a == null ? new HardwareCompareResult<ISystemModelContent>(a, b, HardwareMatchType.None) : For(a).Compare(a, b);
+
         protected virtual void AddBasicMatchingSymbols(ISystemModelContent content, ISet<DynamicPropertySymbol> symbolSet) => symbolSet.Add(Symbols.ModelName);
 
         protected virtual void AddSupplementaryMatchingSymbols(ISystemModelContent content, ISet<DynamicPropertySymbol> symbolSet)
@@ -164,7 +169,7 @@ namespace NationalInstruments.SystemManagement
             foreach (var child in ((SystemModelContent)a).Children.Where(c => c.Kind is DeviceKind))
             {
                 var other = ((SystemModelContent)b).Children.FirstOrDefault(c => c.Name == child.Name);
-                yield return For(child).CompareContents(child, other);
+                yield return CompareContents(child, other);
             }
         }
 
@@ -480,7 +485,7 @@ namespace NationalInstruments.SystemManagement
         }
 
         public OperationTrackingInfo(ISystemModelContent content, Task<ResourceChangeDeploymentResult> task, IDisposable trackingHandle)
-            : this(content, task.ContinueWith(t => (DeploymentResult)t.Result, TaskScheduler.Default), trackingHandle)
+            : this(content, task.ContinueWith(t => (DeploymentResult)t.Result, TaskContinuationOptions.ExecuteSynchronously), trackingHandle)
         {
         }
 
