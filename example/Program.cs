@@ -28,8 +28,7 @@ namespace NationalInstruments.CompactRio.Example
                     int slotNumber = parts.Length == 2 && int.TryParse(parts[0], out var number) ? number : throw new ArgumentException("Expected SLOT=MODULE, got " + argument);
                     var slot = chassis.SelfAndDescendantContent.OfKind<ChassisSlotKind>().FirstOrDefault(s => s.GetValue(Symbols.SlotNumber) == slotNumber)
                         ?? throw new ArgumentException(chassis.Name + " has no slot " + slotNumber);
-                    var module = host.AddContent(diagram, CatalogName(parts[1]));
-                    host.PutInSlot(slot, module);
+                    host.AddContent(diagram, CatalogName(parts[1]), slot);
                 }
                 Print(chassis, 0);
                 return 0;

@@ -45,6 +45,9 @@ namespace NationalInstruments.Composition
         /// <inheritdoc/>
         public IEnumerable<Lazy<T, IDictionary<string, object>>> GetExports<T>() => _container.GetExports<T, IDictionary<string, object>>();
 
+        /// <summary>Gets every export of the named contract with its metadata.</summary>
+        public IEnumerable<Lazy<T, IDictionary<string, object>>> GetExports<T>(string contractName) => _container.GetExports<T, IDictionary<string, object>>(contractName);
+
         /// <summary>Adds a value the host itself provides.</summary>
         public void AddExportedValue<T>(T value) => _container.ComposeExportedValue(value);
 

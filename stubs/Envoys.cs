@@ -127,7 +127,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// <summary>A project: its envoys and its system diagram.</summary>
     public sealed class Project
     {
-        internal Project(Func<XName, IElementCreateInfo, Definition> definitionFactory, Func<Envoy, IEnumerable<EnvoyService>> services)
+        public Project(Func<XName, IElementCreateInfo, Definition> definitionFactory, Func<Envoy, IEnumerable<EnvoyService>> services)
         {
             DefinitionFactory = definitionFactory;
             Services = services;
@@ -187,7 +187,7 @@ namespace NationalInstruments.SourceModel.Envoys
 
         public IEnumerable<Envoy> Children => _children;
 
-        public QualifiedName Name { get; internal set; }
+        public QualifiedName Name { get; set; }
 
         public Definition ReferenceDefinition { get; }
 
@@ -218,13 +218,27 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the envoy services bound to the envoy's keywords.</summary>
         public IEnumerable<T> QueryService<T>() => Project.Services(this).OfType<T>();
 
+        /// <summary>Adds a child envoy that references the definition.</summary>
+        public Envoy AddDefinitionReference(string name, Definition definition) => new Envoy(EnvoyManager, this, new QualifiedName(name), definition);
+
         internal Envoy AddScope(string modelDefinitionType, QualifiedName name, NameUniqueness uniqueness)
         {
-            var definition = Project.DefinitionFactory(XName.Get(modelDefinitionType), null);
+            var elementName = XName.Get(modelDefinitionType);
+            var definition = Project.DefinitionFactory(elementName, new ElementCreateInfo(elementName));
             return new Envoy(EnvoyManager, this, name, definition) { NameUniqueness = uniqueness };
         }
 
         public override string ToString() => Name.Last;
+    }
+
+    internal sealed class ElementCreateInfo : IElementCreateInfo
+    {
+        public ElementCreateInfo(XName elementName)
+        {
+            ElementName = elementName;
+        }
+
+        public XName ElementName { get; }
     }
 
     /// <summary>A name scope and its envoy.</summary>

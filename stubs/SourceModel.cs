@@ -211,10 +211,6 @@ namespace NationalInstruments.SourceModel
             child.ParentContent?._children.Remove(child);
             child.ParentContent = this;
             _children.Add(child);
-            if (Curator != null)
-            {
-                Curator.OnAdded(child);
-            }
         }
 
         /// <summary>Removes a child.</summary>
@@ -323,16 +319,11 @@ namespace NationalInstruments.SourceModel
         /// <summary>Raised when a symbol value of rooted content changes.</summary>
         public event Action<SystemModelContent, SymbolValueUpdate> ValueChanged;
 
-        /// <summary>Raised when content is added under the root.</summary>
-        public event Action<SystemModelContent> ContentAdded;
-
         internal void OnValueChanged(SystemModelContent content, DynamicPropertySymbol symbol, object oldValue, object newValue)
         {
             TransactionManager.Record(content, symbol, oldValue);
             ValueChanged?.Invoke(content, new SymbolValueUpdate(symbol, oldValue, newValue));
         }
-
-        internal void OnAdded(SystemModelContent content) => ContentAdded?.Invoke(content);
 
         /// <summary>Gets the value that the catalog item of the content's root gives the content.</summary>
         public bool TryGetCatalogValue<T>(ISystemModelContent content, DynamicPropertySymbol<T> symbol, out T value)

@@ -21,6 +21,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         {
             helper.RegisterService<IEnvoyManagementService, CrioChassisKind>(new CrioChassisEnvoyManagementService());
             helper.RegisterService<IEnvoyManagementService, RSeriesIOContainerKind>(new ContentReferenceEnvoyManagementService(NameUniqueness.Unique, true));
+            helper.RegisterService<IEnvoyManagementService, CrioFpgaKind>(new CrioTargetEnvoyManagementService());
         }
 
         /// <summary>
