@@ -362,10 +362,6 @@ namespace NationalInstruments.MetaDiagram.Design
 
         public List<PresentationEntry> Entries { get; } = new List<PresentationEntry>();
 
-        /// <summary>Gets the commands added and not removed afterwards, groups left out.</summary>
-        public IEnumerable<ICommandEx> Commands => Entries.Where(e => e.Action == "Add").Select(e => e.Command)
-            .Where(c => !Entries.Any(r => r.Action == "Remove" && r.Command == c));
-
         public IDisposable AddConfigurationPaneContent() => Enter("Pane", null, null);
 
         public IDisposable AddGroup(ICommandEx group, CommandVisualFactory layoutFactory) => Enter("Group", group, layoutFactory);

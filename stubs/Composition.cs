@@ -137,19 +137,10 @@ namespace NationalInstruments.FeatureToggles
     {
         public ExposeFeatureToggleAttribute(string category, string description, string name, Core.CodeReadiness readiness)
         {
-            Category = category;
-            Description = description;
             Name = name;
-            Readiness = readiness;
         }
 
-        public string Category { get; }
-
-        public string Description { get; }
-
         public string Name { get; }
-
-        public Core.CodeReadiness Readiness { get; }
     }
 }
 

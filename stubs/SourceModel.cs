@@ -175,7 +175,11 @@ namespace NationalInstruments.SourceModel
 
         public IEnumerable<T> QueryService<T>() where T : class => Services?.GetServices<T>(Kind) ?? Enumerable.Empty<T>();
 
-        public T GetValue<T>(DynamicPropertySymbol<T> symbol) => TryGetValue(symbol, out T value) ? value : symbol.DefaultValue;
+        public T GetValue<T>(DynamicPropertySymbol<T> symbol)
+        {
+            TryGetValue(symbol, out T value);
+            return value;
+        }
 
         public bool TryGetValue<T>(DynamicPropertySymbol<T> symbol, out T value)
         {
@@ -440,15 +444,12 @@ namespace NationalInstruments.SourceModel
     {
         private readonly IEqualityComparer<T> _comparer;
 
-        internal DynamicPropertySymbol(XName name, bool isPersistent, T defaultValue, IEqualityComparer<T> comparer, PropertySerializer<T> serializer)
+        internal DynamicPropertySymbol(XName name, bool isPersistent, IEqualityComparer<T> comparer, PropertySerializer<T> serializer)
             : base(name, isPersistent)
         {
-            DefaultValue = defaultValue;
             _comparer = comparer ?? EqualityComparer<T>.Default;
             Serializer = serializer;
         }
-
-        public T DefaultValue { get; }
 
         public PropertySerializer<T> Serializer { get; }
 
@@ -460,7 +461,6 @@ namespace NationalInstruments.SourceModel
     {
         private readonly XName _name;
         private bool _persistent = true;
-        private T _default;
         private IEqualityComparer<T> _comparer;
         private PropertySerializer<T> _serializer;
 
@@ -481,19 +481,13 @@ namespace NationalInstruments.SourceModel
             return this;
         }
 
-        public DynamicPropertySymbolBuilder<T> WithDefault(T value)
-        {
-            _default = value;
-            return this;
-        }
-
         public DynamicPropertySymbolBuilder<T> AsNonPersistent()
         {
             _persistent = false;
             return this;
         }
 
-        public DynamicPropertySymbol<T> ToSymbol() => new DynamicPropertySymbol<T>(_name, _persistent, _default, _comparer, _serializer);
+        public DynamicPropertySymbol<T> ToSymbol() => new DynamicPropertySymbol<T>(_name, _persistent, _comparer, _serializer);
     }
 
     /// <summary>Turns a symbol value to text and back.</summary>

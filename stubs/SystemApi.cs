@@ -249,7 +249,8 @@ namespace NationalInstruments.SystemApi.SystemManagement
     /// <summary>Reads properties again from the device.</summary>
     public static class SystemApiDiscoveryUtilities
     {
-        /// <summary>Asks the device behind the content's discovered match for the tags again.</summary>
+        /// <summary>Asks the device behind the content's discovered match for the tags again; the stand-in's discovery
+        /// updates content whenever properties are written, so there is nothing left to read.</summary>
         public static Task RefreshPropertiesAsync(ISystemModelContent content, IEnumerable<AttributeTag> tags) => Task.CompletedTask;
     }
 }
