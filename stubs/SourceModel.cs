@@ -285,6 +285,17 @@ namespace NationalInstruments.SourceModel
         public static bool CheckValue<T>(this ISystemModelContent content, DynamicPropertySymbol<T> symbol, Func<T, bool> predicate) =>
             content != null && content.TryGetValue(symbol, out T value) && predicate(value);
 
+        /// <summary>Finds the content that stands under another root at the path of names the content has under its root.</summary>
+        public static SystemModelContent FindAtSamePath(this ISystemModelContent content, ISystemModelContent root, SystemModelContent otherRoot)
+        {
+            var match = otherRoot;
+            foreach (var name in content.SelfAndAncestorContent.TakeWhile(c => c != root).Select(c => c.Name).Reverse())
+            {
+                match = match?.Children.FirstOrDefault(c => c.Name == name);
+            }
+            return match;
+        }
+
         public static string GetModelName(this ISystemModelContent content) => content.GetValue(SystemModel.Symbols.ModelName);
     }
 
@@ -334,12 +345,7 @@ namespace NationalInstruments.SourceModel
         {
             var root = (SystemModelContent)content.GetRootAncestorOrSelf();
             var template = root.CatalogName == null ? null : CatalogLookup(root.CatalogName);
-            var path = content.SelfAndAncestorContent.TakeWhile(c => c != root).Select(c => c.Name).Reverse();
-            var match = template;
-            foreach (var name in path)
-            {
-                match = match?.Children.FirstOrDefault(c => c.Name == name);
-            }
+            var match = content.FindAtSamePath(root, template);
             value = default(T);
             return match != null && match.TryGetValue(symbol, out value);
         }

@@ -51,15 +51,7 @@ namespace NationalInstruments
             {
                 return rootMatch;
             }
-            var match = (ISystemModelContent)rootMatch;
-            foreach (var name in content.SelfAndAncestorContent.TakeWhile(c => c != root).Select(c => c.Name).Reverse())
-            {
-                match = ((SystemModelContent)match).Children.FirstOrDefault(c => c.Name == name);
-                if (match == null)
-                {
-                    return null;
-                }
-            }
+            var match = content.FindAtSamePath(root, rootMatch);
             return HardwareMatchComparer.For(content).MeetsBasicMatchCriteria(content, match) ? match : null;
         }
 
