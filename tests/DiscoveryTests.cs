@@ -174,17 +174,19 @@ namespace NationalInstruments.CompactRio.SystemDesign.Tests
         }
 
         [Fact]
-        public async Task FailedSelfTestStopsBeforeRestoringTheModeAndIsShown()
+        public async Task FailedSelfTestRestoresTheModeAndIsShown()
         {
             _host.Discovery.Discover(_device);
             var (chassis, module) = DiagramMatchingTheDevice();
             await CrioSlotProgramModeCommands.UpdateSlotProgramModeAsync(chassis, chassis.Slot(1), SlotProgramModes.LabVIEWFpga);
             _device.FailingOperations.Add("SelfTest");
+            _device.Written.Clear();
             var selection = new Selection(_site, module);
 
             CSeriesTroubleshootingCommands.SelfTestHardware.Execute(new CommandParameter(null), selection, _host.Composition, _site);
 
-            Assert.Equal(SlotProgramModes.RealTimeCpu, chassis.GetValue(CrioSymbols.SlotProgramModes)[0]);
+            Assert.Equal(new SysProperty[] { Cpu, Fpga }, _device.Written.Select(w => w.Value));
+            Assert.Equal(SlotProgramModes.LabVIEWFpga, chassis.GetValue(CrioSymbols.SlotProgramModes)[0]);
             var error = _site.ShownDialogs.Single(d => d.IsError);
             Assert.Equal("Self-testing Mod1", error.Caption);
             Assert.Equal("SelfTest failed.", error.Message);

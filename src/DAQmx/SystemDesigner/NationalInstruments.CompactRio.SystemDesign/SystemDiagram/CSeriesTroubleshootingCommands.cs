@@ -132,6 +132,11 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
             deploymentResult = await CSeriesTroubleshootingCommands.ExecuteTroubleshootingOperationAsync(operation, module, host);
             if (deploymentResult.Failed)
             {
+                if (requiresSlotModeChange)
+                {
+                    await CrioSlotProgramModeCommands.UpdateSlotProgramModeAsync(chassis, slot, originalSlotMode);
+                }
+
                 return deploymentResult;
             }
 
