@@ -1,3 +1,0 @@
-namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
-{
-}
