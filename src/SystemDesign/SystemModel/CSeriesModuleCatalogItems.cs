@@ -39,7 +39,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9244ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 30440)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9244ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9244", "http://www.ni.com/CompactRio/SystemModel");
@@ -72,7 +72,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9246ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 30691)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9246ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9246", "http://www.ni.com/CompactRio/SystemModel");
@@ -105,7 +105,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9263ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28839)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9263ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9263", "http://www.ni.com/CompactRio/SystemModel");
@@ -138,7 +138,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9264ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 29430)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9264ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9264", "http://www.ni.com/CompactRio/SystemModel");
@@ -171,7 +171,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9265ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28972)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9265ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9265", "http://www.ni.com/CompactRio/SystemModel");
@@ -204,7 +204,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9266ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 30863)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9266ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9266", "http://www.ni.com/CompactRio/SystemModel");
@@ -237,7 +237,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9269ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 29717)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9269ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9269", "http://www.ni.com/CompactRio/SystemModel");
@@ -270,7 +270,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9375ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 29444)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9375ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9375", "http://www.ni.com/CompactRio/SystemModel");
@@ -303,7 +303,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9401ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28976)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9401ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9401", "http://www.ni.com/CompactRio/SystemModel");
@@ -336,7 +336,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9403ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28977)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9403ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9403", "http://www.ni.com/CompactRio/SystemModel");
@@ -369,7 +369,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9411ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28829)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9411ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9411", "http://www.ni.com/CompactRio/SystemModel");
@@ -402,7 +402,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9423ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28830)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9423ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9423", "http://www.ni.com/CompactRio/SystemModel");
@@ -435,7 +435,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9425ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28975)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9425ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9425", "http://www.ni.com/CompactRio/SystemModel");
@@ -468,7 +468,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9426ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 29546)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9426ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9426", "http://www.ni.com/CompactRio/SystemModel");
@@ -501,7 +501,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9474ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28832)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9474ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9474", "http://www.ni.com/CompactRio/SystemModel");
@@ -534,7 +534,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NI9476ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28979)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9476ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         public static readonly XName Name = XName.Get("NI_9476", "http://www.ni.com/CompactRio/SystemModel");

@@ -11,7 +11,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// Catalog item for connector
     /// </summary>
     [ExportItemToCatalog(typeof(CrioGenericModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 65491)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class CrioGenericModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         private const string LocalName = @"cRIO-generic";
@@ -56,7 +56,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// Catalog item for connector
     /// </summary>
     [ExportItemToCatalog(typeof(NI9201ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28836)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9201ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         private const string LocalName = @"NI_9201";
@@ -102,7 +102,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// Catalog item for connector
     /// </summary>
     [ExportItemToCatalog(typeof(NI9203ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28969)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9203ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         private const string LocalName = @"NI_9203";
@@ -148,7 +148,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// Catalog item for connector
     /// </summary>
     [ExportItemToCatalog(typeof(NI9205ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 29771)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9205ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         private const string LocalName = @"NI_9205";
@@ -194,7 +194,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// Catalog item for connector
     /// </summary>
     [ExportItemToCatalog(typeof(NI9206ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 29163)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9206ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         private const string LocalName = @"NI_9206";
@@ -240,7 +240,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// Catalog item for connector
     /// </summary>
     [ExportItemToCatalog(typeof(NI9209ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 30707)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9209ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         private const string LocalName = @"NI_9209";
@@ -286,7 +286,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// Catalog item for connector
     /// </summary>
     [ExportItemToCatalog(typeof(NI9210ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 30897)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9210ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         private const string LocalName = @"NI_9210";
@@ -332,7 +332,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// Catalog item for connector
     /// </summary>
     [ExportItemToCatalog(typeof(NI9211ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28835)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9211ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         private const string LocalName = @"NI_9211";
@@ -378,7 +378,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// Catalog item for connector
     /// </summary>
     [ExportItemToCatalog(typeof(NI9213ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 29603)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9213ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         private const string LocalName = @"NI_9213";
@@ -424,7 +424,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// Catalog item for connector
     /// </summary>
     [ExportItemToCatalog(typeof(NI9214ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 29934)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9214ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         private const string LocalName = @"NI_9214";
@@ -470,7 +470,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// Catalog item for connector
     /// </summary>
     [ExportItemToCatalog(typeof(NI9215ModuleCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(7, 4243, 28838)]
+    [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9215ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
         private const string LocalName = @"NI_9215";

@@ -11,7 +11,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
 	/// <summary>Chassis for cRIO Catalog Item.</summary>
 	/// <remarks>Generated from CrioModelRoot.xml (Catalog.CrioChassis9055) - User edits will be discarded.</remarks>  
 	[NationalInstruments.SourceModel.ExportItemToCatalogAttribute(typeof(CrioChassis9055CatalogItem))]
-	[NationalInstruments.SystemModel.WithHardwareIdentifierMetadataAttribute(0, 0, 31275)]
+	[NationalInstruments.SystemModel.WithHardwareIdentifierMetadataAttribute(0, 0, ProductId)]
 	[NationalInstruments.SystemManagement.WithHardwareDetectionMetadataAttribute(NationalInstruments.SystemManagement.HardwareDetection.Manual)]
 	[NationalInstruments.SystemManagement.WithPlatformSupportMetadataAttribute(NationalInstruments.SystemManagement.PlatformSupportType.EmbeddedController)]
 	public class CrioChassis9055CatalogItem : ICatalogItemExport<CrioChassisKind>
@@ -31,7 +31,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         /// <inheritdoc />
         public void Build(ICatalogItemBuilder builder)
         {
-            CrioChassisBuilder.BuildCrioChassis(CrioChassis9055CatalogItem.ModelNumber, CrioChassis9055CatalogItem.ProductId, (ICatalogBuilderHelper)builder, 4, 2, true, true, false, 0);
+            CrioChassisBuilder.BuildCrioChassis(ModelNumber, ProductId, builder, 4, 2, true, true, false, BusType);
 		}
 		#endregion
 	}
@@ -40,7 +40,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
 	/// <summary>Chassis for cRIO Catalog Item.</summary>
 	/// <remarks>Generated from CrioModelRoot.xml (Catalog.CrioChassis9056) - User edits will be discarded.</remarks>  
 	[NationalInstruments.SourceModel.ExportItemToCatalogAttribute(typeof(CrioChassis9056CatalogItem))]
-	[NationalInstruments.SystemModel.WithHardwareIdentifierMetadataAttribute(0, 0, 31199)]
+	[NationalInstruments.SystemModel.WithHardwareIdentifierMetadataAttribute(0, 0, ProductId)]
 	[NationalInstruments.SystemManagement.WithHardwareDetectionMetadataAttribute(NationalInstruments.SystemManagement.HardwareDetection.Manual)]
 	[NationalInstruments.SystemManagement.WithPlatformSupportMetadataAttribute(NationalInstruments.SystemManagement.PlatformSupportType.EmbeddedController)]
 	public class CrioChassis9056CatalogItem : ICatalogItemExport<CrioChassisKind>
@@ -60,7 +60,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         /// <inheritdoc />
         public void Build(ICatalogItemBuilder builder)
         {
-            CrioChassisBuilder.BuildCrioChassis(CrioChassis9056CatalogItem.ModelNumber, CrioChassis9056CatalogItem.ProductId, (ICatalogBuilderHelper)builder, 8, 1, true, true, false, 0);
+            CrioChassisBuilder.BuildCrioChassis(ModelNumber, ProductId, builder, 8, 1, true, true, false, BusType);
 		}
 		#endregion
 	}
@@ -69,7 +69,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
 	/// <summary>Chassis for cRIO Catalog Item.</summary>
 	/// <remarks>Generated from CrioModelRoot.xml (Catalog.CrioChassis9057) - User edits will be discarded.</remarks>  
 	[NationalInstruments.SourceModel.ExportItemToCatalogAttribute(typeof(CrioChassis9057CatalogItem))]
-	[NationalInstruments.SystemModel.WithHardwareIdentifierMetadataAttribute(0, 0, 31200)]
+	[NationalInstruments.SystemModel.WithHardwareIdentifierMetadataAttribute(0, 0, ProductId)]
 	[NationalInstruments.SystemManagement.WithHardwareDetectionMetadataAttribute(NationalInstruments.SystemManagement.HardwareDetection.Manual)]
 	[NationalInstruments.SystemManagement.WithPlatformSupportMetadataAttribute(NationalInstruments.SystemManagement.PlatformSupportType.EmbeddedController)]
 	public class CrioChassis9057CatalogItem : ICatalogItemExport<CrioChassisKind>
@@ -89,7 +89,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         /// <inheritdoc />
         public void Build(ICatalogItemBuilder builder)
         {
-            CrioChassisBuilder.BuildCrioChassis(CrioChassis9057CatalogItem.ModelNumber, CrioChassis9057CatalogItem.ProductId, (ICatalogBuilderHelper)builder, 8, 2, true, true, false, 0);
+            CrioChassisBuilder.BuildCrioChassis(ModelNumber, ProductId, builder, 8, 2, true, true, false, BusType);
 		}
 		#endregion
 	}
@@ -98,7 +98,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
 	/// <summary>Chassis for cRIO Catalog Item.</summary>
 	/// <remarks>Generated from CrioModelRoot.xml (Catalog.CrioChassis9058) - User edits will be discarded.</remarks>  
 	[NationalInstruments.SourceModel.ExportItemToCatalogAttribute(typeof(CrioChassis9058CatalogItem))]
-	[NationalInstruments.SystemModel.WithHardwareIdentifierMetadataAttribute(0, 0, 31274)]
+	[NationalInstruments.SystemModel.WithHardwareIdentifierMetadataAttribute(0, 0, ProductId)]
 	[NationalInstruments.SystemManagement.WithHardwareDetectionMetadataAttribute(NationalInstruments.SystemManagement.HardwareDetection.Manual)]
 	[NationalInstruments.SystemManagement.WithPlatformSupportMetadataAttribute(NationalInstruments.SystemManagement.PlatformSupportType.EmbeddedController)]
 	public class CrioChassis9058CatalogItem : ICatalogItemExport<CrioChassisKind>
@@ -118,7 +118,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         /// <inheritdoc />
         public void Build(ICatalogItemBuilder builder)
         {
-            CrioChassisBuilder.BuildCrioChassis(CrioChassis9058CatalogItem.ModelNumber, CrioChassis9058CatalogItem.ProductId, (ICatalogBuilderHelper)builder, 8, 2, true, true, false, 0);
+            CrioChassisBuilder.BuildCrioChassis(ModelNumber, ProductId, builder, 8, 2, true, true, false, BusType);
 		}
 		#endregion
 	}
@@ -127,7 +127,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
 	/// <summary>Chassis for cRIO Catalog Item.</summary>
 	/// <remarks>Generated from CrioModelRoot.xml (Catalog.CrioUnsupportedChassis) - User edits will be discarded.</remarks>  
 	[NationalInstruments.SourceModel.ExportItemToCatalogAttribute(typeof(CrioUnsupportedChassisCatalogItem), AccessModifier=NationalInstruments.SourceModel.CatalogAccessModifier.Excluded)]
-	[NationalInstruments.SystemModel.WithHardwareIdentifierMetadataAttribute(0, 0, 36848)]
+	[NationalInstruments.SystemModel.WithHardwareIdentifierMetadataAttribute(0, 0, ProductId)]
 	[NationalInstruments.SystemManagement.WithHardwareDetectionMetadataAttribute(NationalInstruments.SystemManagement.HardwareDetection.Manual)]
 	[NationalInstruments.SystemManagement.WithPlatformSupportMetadataAttribute(NationalInstruments.SystemManagement.PlatformSupportType.EmbeddedController)]
 	public class CrioUnsupportedChassisCatalogItem : ICatalogItemExport<CrioChassisKind>
@@ -147,7 +147,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         /// <inheritdoc />
         public void Build(ICatalogItemBuilder builder)
         {
-            CrioChassisBuilder.BuildCrioChassis(CrioUnsupportedChassisCatalogItem.ModelNumber, CrioUnsupportedChassisCatalogItem.ProductId, (ICatalogBuilderHelper)builder, 4, 0, false, false, false, 0);
+            CrioChassisBuilder.BuildCrioChassis(ModelNumber, ProductId, builder, 4, 0, false, false, false, BusType);
 		}
 		#endregion
 	}		
