@@ -5,6 +5,7 @@ using NationalInstruments.SourceModel.ExportsModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.CompactRio.SystemDesign.SystemModel;
+using NationalInstruments.Restricted.FeatureToggles;
 
 namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
 {
@@ -46,7 +47,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
         Weight = 0.1,
         IconViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/Palette_CSeriesModules40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CSeriesModules24x24.xml")]
-    [System.ComponentModel.Composition.PartMetadata("RequiredFeatureToggle", "CompactRio.FeatureToggle.SystemDesignerRSeriesSupport")]
+    [System.ComponentModel.Composition.PartMetadata("RequiredFeatureToggle", CompactRioFeatureToggles.SystemDesignerRSeriesSupport)]
     public class Pxie7820RDisplayInfo : DisplayInfoExport<RSeriesModulesPaletteCategory> { }
 
     /// <summary>
@@ -58,7 +59,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
         Weight = 0.1,
         IconViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/Palette_CSeriesModules40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CSeriesModules24x24.xml")]
-    [System.ComponentModel.Composition.PartMetadata("RequiredFeatureToggle", "CompactRio.FeatureToggle.SystemDesignerRSeriesSupport")]
+    [System.ComponentModel.Composition.PartMetadata("RequiredFeatureToggle", CompactRioFeatureToggles.SystemDesignerRSeriesSupport)]
     public class Pxie7821RDisplayInfo : DisplayInfoExport<RSeriesModulesPaletteCategory> { }
 
 }

@@ -8,7 +8,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
     {
         protected override void CheckCore(IProcess process, IErrorReporter reporter)
         {
-            if (((ISystemModelContent)process).GetValue<string>(Symbols.ModelName).Equals("crio-UnsupportedChassis", StringComparison.OrdinalIgnoreCase))
+            if (((ISystemModelContent)process).GetValue<string>(Symbols.ModelName).Equals(CrioDisplayConstants.UnsupportedChassisName, StringComparison.OrdinalIgnoreCase))
             {
                 reporter.SetErrorOnResource((ISystemModelContent)process, CrioErrorMessage.UnsupportedCompactRioChassis);
             }

@@ -64,7 +64,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
             helper.RegisterRealTimeRequiredSoftwareService<CrioChassisKind>();
 
             Uri palette40X40Icon = MakeResourceUri(
-                "/SystemDiagram/Images/Palette_FPGA_40x40.xml");
+                CrioPaletteConstants.FpgaPaletteIcon);
 
             helper.RegisterService<ISystemDocumentCommandDisplayInfo, CrioFpgaKind>(
                 new BuiltInTargetSystemDocumentCommandDisplayInfo(palette40X40Icon));

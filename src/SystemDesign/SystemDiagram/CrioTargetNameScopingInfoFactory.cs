@@ -4,7 +4,7 @@ using System;
 
 namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
 {
-    [BindsToKeyword("CompactRioFpga")]
+    [BindsToKeyword(CrioPaletteConstants.CompactRioFpgaTargetBindingKeyword)]
     [ExportEnvoyServiceFactory(typeof(IProvideNameScopingInfo))]
     internal class CrioTargetNameScopingInfoFactory : EnvoyServiceFactory
     {

@@ -17,7 +17,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemManagement
 	#region IDiscoveryCreationService<ISystemApiBackEnd>
 
 	[Export(typeof(IDiscoveryCreationService<ISystemApiBackEnd>))]
-	[ExportMetadata("SupportedTags", new[] { @"crioparent", @"ni-rio", @"nisyscfg" })]
+	[ExportMetadata("SupportedTags", new[] { CrioDiscoveryConstants.CrioParent, CrioDiscoveryConstants.NIRio, CrioDiscoveryConstants.NISystemConfiguration })]
 	internal sealed class CrioDiscoveryCreationService : IDiscoveryCreationService<ISystemApiBackEnd>
 	{
 		private const string ChassisUniqueName = "CompactRIO-Chassis";
@@ -44,9 +44,9 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemManagement
 		{
 			get
 			{
-				yield return @"crioparent";
-				yield return @"ni-rio";
-				yield return @"nisyscfg";
+				yield return CrioDiscoveryConstants.CrioParent;
+				yield return CrioDiscoveryConstants.NIRio;
+				yield return CrioDiscoveryConstants.NISystemConfiguration;
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemManagement
 				return;
 
 			// Skip non-cRIO devices when using the NI-RIO Device Enumeration Expert
-			if (catalogName.NamespaceName != "http://www.ni.com/CompactRio/SystemModel")
+			if (catalogName.NamespaceName != CrioSystemModelNamespaceSchema.XmlNamespaceName)
 				return;
 
 			// Check if the resource we are working on is the system resource. In this case we create the cRIO target
@@ -91,7 +91,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemManagement
 		}
 
 		//-------------------------------------------------------------------------
-		public static Boolean IsController(IReadOnlyPropertyBag propertyBag) => GetDriverProgrammaticName(propertyBag) == @"nisyscfg";
+		public static Boolean IsController(IReadOnlyPropertyBag propertyBag) => GetDriverProgrammaticName(propertyBag) == CrioDiscoveryConstants.NISystemConfiguration;
 
 		//-------------------------------------------------------------------------
 		public static Boolean IsFPGA(IReadOnlyPropertyBag propertyBag) => propertyBag.HasService(ServiceType.FPGA);
@@ -165,8 +165,8 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemManagement
 			public void AssociateFPGA(ISystemApiBackEnd backEnd, IDiscoveryResource resource, IDiscoveryCreationContext context, IReadOnlyPropertyBag propertyBag, XName catalogName)
 			{
 				// Get the previously created chassis
-				var modelNumber = CrioDiscoveryCreationService.GetModelNumber(propertyBag);
-				var chassisResource = CrioDiscoveryCreationService.FindBackEndChassis(backEnd, modelNumber);
+				var modelNumber = GetModelNumber(propertyBag);
+				var chassisResource = FindBackEndChassis(backEnd, modelNumber);
 				if (chassisResource == null)
 					return; // Not expected to happen since the chassis was found in the parent processor
 

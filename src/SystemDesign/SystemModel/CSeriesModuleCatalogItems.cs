@@ -9,7 +9,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9242FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9242FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9242.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9242";
         private const string ModelName = "9242";
@@ -27,7 +27,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9244FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9244FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9244.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9244";
         private const string ModelName = "9244";
@@ -42,7 +42,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9244ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9244", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9244";
         private const int ProductId = 30440;
@@ -60,7 +60,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9246FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9246FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9246.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9246";
         private const string ModelName = "9246";
@@ -75,7 +75,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9246ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9246", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9246";
         private const int ProductId = 30691;
@@ -93,7 +93,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9263FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9263FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9263.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9263";
         private const string ModelName = "9263";
@@ -108,7 +108,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9263ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9263", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9263";
         private const int ProductId = 28839;
@@ -126,7 +126,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9264FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9264FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9264.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9264";
         private const string ModelName = "9264";
@@ -141,7 +141,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9264ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9264", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9264";
         private const int ProductId = 29430;
@@ -159,7 +159,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9265FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9265FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9265.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9265";
         private const string ModelName = "9265";
@@ -174,7 +174,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9265ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9265", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9265";
         private const int ProductId = 28972;
@@ -192,7 +192,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9266FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9266FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9266.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9266";
         private const string ModelName = "9266";
@@ -207,7 +207,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9266ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9266", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9266";
         private const int ProductId = 30863;
@@ -225,7 +225,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9269FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9269FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9269.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9269";
         private const string ModelName = "9269";
@@ -240,7 +240,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9269ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9269", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9269";
         private const int ProductId = 29717;
@@ -258,7 +258,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9375FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9375FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9375.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9375";
         private const string ModelName = "9375";
@@ -273,7 +273,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9375ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9375", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9375";
         private const int ProductId = 29444;
@@ -291,7 +291,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9401FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9401FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9401.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9401";
         private const string ModelName = "9401";
@@ -306,7 +306,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9401ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9401", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9401";
         private const int ProductId = 28976;
@@ -324,7 +324,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9403FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9403FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9403.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9403";
         private const string ModelName = "9403";
@@ -339,7 +339,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9403ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9403", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9403";
         private const int ProductId = 28977;
@@ -357,7 +357,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9411FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9411FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9411.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9411";
         private const string ModelName = "9411";
@@ -372,7 +372,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9411ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9411", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9411";
         private const int ProductId = 28829;
@@ -390,7 +390,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9423FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9423FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9423.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9423";
         private const string ModelName = "9423";
@@ -405,7 +405,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9423ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9423", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9423";
         private const int ProductId = 28830;
@@ -423,7 +423,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9425FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9425FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9425.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9425";
         private const string ModelName = "9425";
@@ -438,7 +438,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9425ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9425", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9425";
         private const int ProductId = 28975;
@@ -456,7 +456,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9426FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9426FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9426.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9426";
         private const string ModelName = "9426";
@@ -471,7 +471,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9426ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9426", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9426";
         private const int ProductId = 29546;
@@ -489,7 +489,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9474FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9474FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9474.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9474";
         private const string ModelName = "9474";
@@ -504,7 +504,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9474ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9474", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9474";
         private const int ProductId = 28832;
@@ -522,7 +522,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NI9476FunctionCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class NI9476FunctionCatalogItem : ICatalogItemExport<CSeriesModuleFunctionKind>
     {
-        public static readonly XName Name = XName.Get("NI_9476.Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9476";
         private const string ModelName = "9476";
@@ -537,7 +537,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata(7, 4243, ProductId)]
     public class NI9476ModuleCatalogItem : ICatalogItemExport<CSeriesModuleFormFactorKind>
     {
-        public static readonly XName Name = XName.Get("NI_9476", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         private const string LocalName = "NI_9476";
         private const int ProductId = 28979;

@@ -167,7 +167,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsCrioPharlap)]
     public class CrioChassis9040CatalogItem : ICatalogItemExport<CrioChassisKind>
     {
-        public static readonly XName Name = XName.Get("cRIO-9040", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
         internal const int ProductId = 30947;
         private const String ModelNumber = "9040";
         private const int BusType = 0;
@@ -194,7 +194,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsCrioPharlap)]
     public class CrioChassis9041CatalogItem : ICatalogItemExport<CrioChassisKind>
     {
-        public static readonly XName Name = XName.Get("cRIO-9041", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
         private const int ProductId = 31184;
         private const String ModelNumber = "9041";
         private const int BusType = 0;
@@ -221,7 +221,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsCrioPharlap)]
     public class CrioChassis9042CatalogItem : ICatalogItemExport<CrioChassisKind>
     {
-        public static readonly XName Name = XName.Get("cRIO-9042", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
         private const int ProductId = 30952;
         private const String ModelNumber = "9042";
         private const int BusType = 0;
@@ -248,7 +248,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsCrioPharlap)]
     public class CrioChassis9043CatalogItem : ICatalogItemExport<CrioChassisKind>
     {
-        public static readonly XName Name = XName.Get("cRIO-9043", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
         private const int ProductId = 30949;
         private const String ModelNumber = "9043";
         private const int BusType = 0;
@@ -275,7 +275,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsCrioPharlap)]
     public class CrioChassis9045CatalogItem : ICatalogItemExport<CrioChassisKind>
     {
-        public static readonly XName Name = XName.Get("cRIO-9045", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
         private const int ProductId = 30948;
         private const String ModelNumber = "9045";
         private const int BusType = 0;
@@ -302,7 +302,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsCrioPharlap)]
     public class CrioChassis9046CatalogItem : ICatalogItemExport<CrioChassisKind>
     {
-        public static readonly XName Name = XName.Get("cRIO-9046", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
         private const int ProductId = 31182;
         private const String ModelNumber = "9046";
         private const int BusType = 0;
@@ -329,7 +329,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsCrioPharlap)]
     public class CrioChassis9047CatalogItem : ICatalogItemExport<CrioChassisKind>
     {
-        public static readonly XName Name = XName.Get("cRIO-9047", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
         private const int ProductId = 30953;
         private const String ModelNumber = "9047";
         private const int BusType = 0;
@@ -356,7 +356,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsCrioPharlap)]
     public class CrioChassis9048CatalogItem : ICatalogItemExport<CrioChassisKind>
     {
-        public static readonly XName Name = XName.Get("cRIO-9048", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
         private const int ProductId = 30903;
         private const String ModelNumber = "9048";
         private const int BusType = 0;
@@ -383,7 +383,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsCrioPharlap)]
     public class CrioChassis9049CatalogItem : ICatalogItemExport<CrioChassisKind>
     {
-        public static readonly XName Name = XName.Get("cRIO-9049", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
         private const int ProductId = 30954;
         private const String ModelNumber = "9049";
         private const int BusType = 0;
@@ -410,7 +410,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsCrioPharlap)]
     public class CrioChassis9053CatalogItem : ICatalogItemExport<CrioChassisKind>
     {
-        public static readonly XName Name = XName.Get("cRIO-9053", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
         private const int ProductId = 31197;
         private const String ModelNumber = "9053";
         private const int BusType = 0;
@@ -437,7 +437,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     [WithPlatformSupportMetadata(PlatformSupportType.WindowsCrioPharlap)]
     public class CrioChassis9054CatalogItem : ICatalogItemExport<CrioChassisKind>
     {
-        public static readonly XName Name = XName.Get("cRIO-9054", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
         private const int ProductId = 31198;
         private const String ModelNumber = "9054";
         private const int BusType = 0;

@@ -17,7 +17,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         /// <summary>
         /// The catalog name of the NI 9478 function.
         /// </summary>
-        public static readonly XName Name = XName.Get(LocalName + ".Function", "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName + ".Function", CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         /// <inheritdoc/>
         public void Build(ICatalogItemBuilder builder)

@@ -8,6 +8,7 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemManagement.Property;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
+using NationalInstruments.Restricted.FeatureToggles;
 
 namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
 {
@@ -19,7 +20,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
     /// or it will be filtered out when dynamic modules are loaded.
     /// </remarks>
     [ExportItemToCatalog(typeof(Pxie7820RCatalogItem))]
-    [PartMetadata("RequiredFeatureToggle", "CompactRio.FeatureToggle.SystemDesignerRSeriesSupport")]
+    [PartMetadata("RequiredFeatureToggle", CompactRioFeatureToggles.SystemDesignerRSeriesSupport)]
     [WithHardwareIdentifierMetadata(7, 4243, 30644)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem))]
     public class Pxie7820RCatalogItem : ICatalogItemExport<RSeriesBoardFormFactorKind>
@@ -30,7 +31,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         /// <summary>
         /// The catalog name of the PXIe-7820R.
         /// </summary>
-        public static readonly XName Name = XName.Get(LocalName, "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         /// <inheritdoc/>
         public void Build(ICatalogItemBuilder builder)

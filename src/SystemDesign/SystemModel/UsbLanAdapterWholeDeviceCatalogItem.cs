@@ -31,7 +31,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         /// <summary>
         /// The catalog name of the USB-LAN adapter.
         /// </summary>
-        public static readonly XName Name = XName.Get(LocalName, "http://www.ni.com/CompactRio/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, CrioSystemModelNamespaceSchema.XmlNamespaceName);
 
         /// <inheritdoc/>
         public void Build(ICatalogItemBuilder builder)
