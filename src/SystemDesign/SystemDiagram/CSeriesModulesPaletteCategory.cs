@@ -16,7 +16,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
     [WithPaletteDisplayInfoMetadata(
         typeof(CSeriesModulesPaletteCategory),
         "CSeriesPlatformDisplayName",
-        PaletteIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/Palette_CSeriesModules40x40.xml",
+        PaletteIconPath = CrioPaletteConstants.CrioModulesPaletteIcon,
         Weight = 0.1,
         ParentCategory = typeof(CrioChassisPaletteCategory))]
     public class CSeriesModulesPaletteCategory : IPaletteCategoryExport
@@ -30,7 +30,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
     [WithPaletteDisplayInfoMetadata(
         typeof(RSeriesModulesPaletteCategory),
         "RSeriesPlatformDisplayName",
-        PaletteIconPath = "pack://application:,,,/NationalInstruments.Pxi.Design;component/SystemModel/Images/Palette_PXIModule40x40.xml",
+        PaletteIconPath = CrioPaletteConstants.PxiModulePaletteIcon,
         Weight = 0.1,
         ParentCategory = typeof(PXIModulesPaletteCategory))]
     public class RSeriesModulesPaletteCategory : IPaletteCategoryExport
@@ -43,10 +43,10 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
     /// </summary>
     [ExportDisplayInfo(typeof(Pxie7820RDisplayInfo), typeof(Pxie7820RCatalogItem),
         DisplayNameResourceKey = "PXIe7820R_DisplayName",
-        PaletteIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/Palette_CSeriesModules40x40.xml",
+        PaletteIconPath = CrioPaletteConstants.CrioModulesPaletteIcon,
         Weight = 0.1,
-        IconViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/Palette_CSeriesModules40x40.xml",
-        PartsViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CSeriesModules24x24.xml")]
+        IconViewIconPath = CrioPaletteConstants.CrioModulesPaletteIcon,
+        PartsViewIconPath = CrioPaletteConstants.CrioModulesPartsViewIcon)]
     [System.ComponentModel.Composition.PartMetadata("RequiredFeatureToggle", CompactRioFeatureToggles.SystemDesignerRSeriesSupport)]
     public class Pxie7820RDisplayInfo : DisplayInfoExport<RSeriesModulesPaletteCategory> { }
 
@@ -55,10 +55,10 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
     /// </summary>
     [ExportDisplayInfo(typeof(Pxie7821RDisplayInfo), typeof(Pxie7821RCatalogItem),
         DisplayNameResourceKey = "PXIe7821R_DisplayName",
-        PaletteIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/Palette_CSeriesModules40x40.xml",
+        PaletteIconPath = CrioPaletteConstants.CrioModulesPaletteIcon,
         Weight = 0.1,
-        IconViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/Palette_CSeriesModules40x40.xml",
-        PartsViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CSeriesModules24x24.xml")]
+        IconViewIconPath = CrioPaletteConstants.CrioModulesPaletteIcon,
+        PartsViewIconPath = CrioPaletteConstants.CrioModulesPartsViewIcon)]
     [System.ComponentModel.Composition.PartMetadata("RequiredFeatureToggle", CompactRioFeatureToggles.SystemDesignerRSeriesSupport)]
     public class Pxie7821RDisplayInfo : DisplayInfoExport<RSeriesModulesPaletteCategory> { }
 

@@ -8,14 +8,14 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
     [WithPaletteDisplayInfoMetadataAttribute(typeof(CrioChassis9049DisplayInfo), 
         "Chassis9049DisplayName",
         ShortNameResourceKey = "Chassis9049ShortName",
-        SmallIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml",
-        PaletteIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/Palette_CRio40x40.xml",
+        SmallIconPath = CrioPaletteConstants.CrioPartsViewIcon,
+        PaletteIconPath = CrioPaletteConstants.CrioPaletteIcon,
         ParentCategory = typeof(CrioChassisPaletteCategory),
         Weight = 0.490)]
     [WithDiagramIconsMetadata(
-        IconViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/IconView_CRio160x160.xml",
-        PartsViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml",
-        SearchIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml")]
+        IconViewIconPath = CrioPaletteConstants.CrioIconViewIcon,
+        PartsViewIconPath = CrioPaletteConstants.CrioPartsViewIcon,
+        SearchIconPath = CrioPaletteConstants.CrioPartsViewIcon)]
     public class CrioChassis9049DisplayInfo : ICatalogMetadataAddendum<CrioChassis9049CatalogItem>
     {
     }

@@ -8,14 +8,14 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
     [WithPaletteDisplayInfoMetadataAttribute(typeof(CrioChassis9056DisplayInfo), 
         "Chassis9056DisplayName",
         ShortNameResourceKey = "Chassis9056ShortName",
-        SmallIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml",
-        PaletteIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/Palette_CRio40x40.xml",
+        SmallIconPath = CrioPaletteConstants.CrioPartsViewIcon,
+        PaletteIconPath = CrioPaletteConstants.CrioPaletteIcon,
         ParentCategory = typeof(CrioChassisPaletteCategory),
         Weight = 0.560)]
     [WithDiagramIconsMetadata(
-        IconViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/IconView_CRio160x160.xml",
-        PartsViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml",
-        SearchIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml")]
+        IconViewIconPath = CrioPaletteConstants.CrioIconViewIcon,
+        PartsViewIconPath = CrioPaletteConstants.CrioPartsViewIcon,
+        SearchIconPath = CrioPaletteConstants.CrioPartsViewIcon)]
     public class CrioChassis9056DisplayInfo : ICatalogMetadataAddendum<CrioChassis9056CatalogItem>
     {
     }

@@ -14,7 +14,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
     [WithPaletteDisplayInfoMetadata(
         typeof(CrioChassisPaletteCategory),
         "cRIOChassisPaletteCategoryName",
-        PaletteIconPath = "pack://application:,,,/NationalInstruments.SystemDesigner;component/SystemDiagram/Design/Images/Palette/CompactRIOChassisPaletteCategory_40x40.xml",
+        PaletteIconPath = CrioPaletteConstants.CrioPaletteCategoryIcon,
         Weight = 0.35,
         ParentCategory = typeof(CSeriesPaletteCategory)
     )]
@@ -31,15 +31,15 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
         typeof(CrioChassis9040DisplayInfo),
         "Chassis9040DisplayName",
         ShortNameResourceKey = "Chassis9040ShortName",
-        SmallIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml",
-        PaletteIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/Palette_CRio40x40.xml",
+        SmallIconPath = CrioPaletteConstants.CrioPartsViewIcon,
+        PaletteIconPath = CrioPaletteConstants.CrioPaletteIcon,
         ParentCategory = typeof(CrioChassisPaletteCategory),
         Weight = 0.4
     )]
     [WithDiagramIconsMetadata(
-        SearchIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml",
-        PartsViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml",
-        IconViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/IconView_CRio160x160.xml")]
+        SearchIconPath = CrioPaletteConstants.CrioPartsViewIcon,
+        PartsViewIconPath = CrioPaletteConstants.CrioPartsViewIcon,
+        IconViewIconPath = CrioPaletteConstants.CrioIconViewIcon)]
     public class CrioChassis9040DisplayInfo : ICatalogMetadataAddendum<CrioChassis9040CatalogItem> { }
 
     //---------------------------------------------------------------------
@@ -51,14 +51,14 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
         typeof(CrioChassis9041DisplayInfo),
         "Chassis9041DisplayName",
         ShortNameResourceKey = "Chassis9041ShortName",
-        SmallIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml",
-        PaletteIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/Palette_CRio40x40.xml",
+        SmallIconPath = CrioPaletteConstants.CrioPartsViewIcon,
+        PaletteIconPath = CrioPaletteConstants.CrioPaletteIcon,
         ParentCategory = typeof(CrioChassisPaletteCategory),
         Weight = 0.41
     )]
     [WithDiagramIconsMetadata(
-        SearchIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml",
-        PartsViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/PartsView_CRio32x32.xml",
-        IconViewIconPath = "pack://application:,,,/NationalInstruments.CompactRio.SystemDesign;component/SystemDiagram/Images/IconView_CRio160x160.xml")]
+        SearchIconPath = CrioPaletteConstants.CrioPartsViewIcon,
+        PartsViewIconPath = CrioPaletteConstants.CrioPartsViewIcon,
+        IconViewIconPath = CrioPaletteConstants.CrioIconViewIcon)]
     public class CrioChassis9041DisplayInfo : ICatalogMetadataAddendum<CrioChassis9041CatalogItem> { }
 }
