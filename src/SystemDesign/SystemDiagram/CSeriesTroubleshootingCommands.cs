@@ -129,7 +129,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
                 }
             }
 
-            deploymentResult = await CSeriesTroubleshootingCommands.ExecuteTroubleshootingOperationAsync(operation, module, host);
+            deploymentResult = await ExecuteTroubleshootingOperationAsync(operation, module, host);
             if (deploymentResult.Failed)
             {
                 if (requiresSlotModeChange)
@@ -246,7 +246,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
             resetHardware.UIType = "button";
             resetHardware.MultipleSelectionBehavior = MultipleSelectionSupport.SameSelectedObjectType;
             resetHardware.Weight = TroubleshootingCommands.ResetHardware.Weight;
-            CSeriesTroubleshootingCommands.ResetHardware = resetHardware;
+            ResetHardware = resetHardware;
 
             ShellSelectionRelayCommand selfTestHardware = new ShellSelectionRelayCommand(
                 OnSelfTestHardware,
@@ -258,7 +258,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
             selfTestHardware.UIType = "button";
             selfTestHardware.MultipleSelectionBehavior = MultipleSelectionSupport.SameSelectedObjectType;
             selfTestHardware.Weight = TroubleshootingCommands.SelfTestHardware.Weight;
-            CSeriesTroubleshootingCommands.SelfTestHardware = selfTestHardware;
+            SelfTestHardware = selfTestHardware;
         }
     }
 }

@@ -12,8 +12,8 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
     {
         protected override IEnumerable<IProcess> GetManagedConnectors(IProcess connectorOwner)
         {
-            IProcess chassis = CompactRioUtilities.FindSystemControllerProcess(connectorOwner);
-            return base.GetManagedConnectors(chassis ?? connectorOwner);
+            IProcess systemController = CompactRioUtilities.FindSystemControllerProcess(connectorOwner);
+            return base.GetManagedConnectors(systemController ?? connectorOwner);
         }
     }
 }

@@ -35,12 +35,12 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
         //---------------------------------------------------------------------
         private static Boolean DisplayControllerHardwareAlias(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
-            IProcess chassis = TryGetFirstSystemControllerFromSelection(selection);
-            if (chassis != null)
+            IProcess systemController = TryGetFirstSystemControllerFromSelection(selection);
+            if (systemController != null)
             {
                 // If the hardware alias content exists, display it, otherwise nothing.
                 // If it's an empty string, display that instead.
-                String alias = chassis.GetDiscoveryContentHardwareAlias();
+                String alias = systemController.GetDiscoveryContentHardwareAlias();
                 alias = String.IsNullOrEmpty(alias) ? IdentityCommands.ValueNotAvailable : alias;
                 parameter.SetText(alias);
             }
@@ -51,15 +51,15 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
         //-------------------------------------------------------------------------
         private static IProcess TryGetFirstSystemControllerFromSelection(IEnumerable<IViewModel> selection)
         {
-            IProcess slot = null;
+            IProcess systemController = null;
             IModelElement systemModelContent = selection.GetFirstSelectedSystemModelContent();
-            IProcess slotContent = systemModelContent as IProcess;
-            if (slotContent != null)
+            IProcess selectedProcess = systemModelContent as IProcess;
+            if (selectedProcess != null)
             {
-                slot = CompactRioUtilities.FindSystemControllerProcess(slotContent);
+                systemController = CompactRioUtilities.FindSystemControllerProcess(selectedProcess);
             }
 
-            return slot;
+            return systemController;
         }
 
         //---------------------------------------------------------------------

@@ -131,7 +131,6 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
             var oldMode = SlotProgramModeService.GetSlotProgramMode(slot);
             var newMode = (SlotProgramModes)programModeChoice.Value;
 
-            Task<ResourceChangeDeploymentResult> deploymentTask;
             if (!CompactRioUtilities.IsValidProgramMode(slot, oldMode))
             {
                 var modeOption = programModeChoice.Choices.Where(o => (SlotProgramModes)o.Value == oldMode);
@@ -139,7 +138,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemDiagram
                 programModeChoice.State = string.Empty;
             }
 
-            deploymentTask = UpdateSlotProgramModeAsync(chassis, slot, newMode);
+            var deploymentTask = UpdateSlotProgramModeAsync(chassis, slot, newMode);
 
             await ShowSlotModeUpdateProgressAndResultAsync(chassis, deploymentTask, site);
         }

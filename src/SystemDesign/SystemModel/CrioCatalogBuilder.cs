@@ -76,11 +76,11 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
             AddFpga(info, catalogHelper, sysController);
         }
 
-        private static void AddFpga(CrioChassisInfo info, ICatalogBuilderHelper catalogHelper, IProcess chassis)
+        private static void AddFpga(CrioChassisInfo info, ICatalogBuilderHelper catalogHelper, IProcess systemController)
         {
             string alias = LocalizedStrings.CrioFpgaTargetAliasName;
             var fpga = catalogHelper.CreateSubprocess( 
-                chassis,
+                systemController,
                 "EmbeddedFPGA", 
                 CrioFpgaKind.Name);
             catalogHelper.SetValue(fpga, 
@@ -98,13 +98,13 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
             
         }
 
-        private static void AddChassisPorts(CrioChassisInfo info, ICatalogBuilderHelper helper, IProcess chassis)
+        private static void AddChassisPorts(CrioChassisInfo info, ICatalogBuilderHelper helper, IProcess systemController)
         {
             for(int i = 0; i < info.NetworkPortCount; i++)
             {
                 IProcess network = 
                     helper.GetHighLevelHelper<INetworkInterfaceHighLevelHelper>().AddNetworkInterface(
-                        chassis, 
+                        systemController, 
                         null, 
                         ConnectorDirection.Both);
                 helper.SetValue(network, NetworkConfigurationSymbols.SupportsConfiguration, true);
@@ -113,7 +113,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
             if (info.HasUsbPort)
             {            
                 helper.GetHighLevelHelper<IConnectorHighLevelHelper>().AddConnector(
-                    chassis, 
+                    systemController, 
                     UsbConnectorCatalogItem.Name, 
                     UsbConnectorCatalogItem.DisplayName, 
                     ConnectorDirection.Host);
@@ -122,7 +122,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
             if (info.HasSerialPort)
             {
                 helper.GetHighLevelHelper<ISerialInterfaceHighLevelHelper>().CreateSerialConnectorIfNeeded(
-                    chassis, 
+                    systemController, 
                     null, 
                     ConnectorDirection.Both);
             }

@@ -71,8 +71,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         /// <summary>Gets a string representation of this object.</summary>
         public override string ToString()
         {
-            string result = this.GetType().Name + ": " + "DisplayName" + "=" + this.DisplayName;
-            return result;
+            return this.GetType().Name + ": DisplayName=" + this.DisplayName;
         }
     }
 }

@@ -58,11 +58,11 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         public override DynamicPropertySymbol<string> AliasNameSynchronizationSymbol => DiscoverySymbols.HardwareAlias;
 
         // Retrieves a default name for a new cRIO module
-        private static string GetDefaultName(ISystemModelContent internals)
+        private static string GetDefaultName(ISystemModelContent content)
         {
-            var hardwareAliasService = ((IQueryService)internals.Parent).QueryService<HardwareAliasService>().First();
-            var name = hardwareAliasService.GetDefaultHardwareAlias((ISystemModelContent)internals.Parent);
-            return string.IsNullOrEmpty(name) ? GetInternalDefaultName(internals) : name;
+            var hardwareAliasService = ((IQueryService)content.Parent).QueryService<HardwareAliasService>().First();
+            var name = hardwareAliasService.GetDefaultHardwareAlias((ISystemModelContent)content.Parent);
+            return string.IsNullOrEmpty(name) ? GetInternalDefaultName(content) : name;
         }
 
         // When a cRIO-generic device fails to auto-detect its underlying model name (often if the device's not

@@ -82,12 +82,11 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         /// The content for which to get the parent chassis (or itself).
         /// </param>
         /// <returns>
-        /// The content's ownince chassis (or the content itself if it is the chassis).
+        /// The content's owning chassis (or the content itself if it is the chassis).
         /// </returns>
         protected ISystemModelContent GetOwningChassis(ISystemModelContent content)
         {
-            var chassis = content.AncestorContent.OfKind<CrioChassisKind>().FirstOrDefault();
-            return chassis;
+            return content.AncestorContent.OfKind<CrioChassisKind>().FirstOrDefault();
         }
 
         /// <summary>
