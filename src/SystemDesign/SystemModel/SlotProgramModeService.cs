@@ -86,7 +86,7 @@ namespace NationalInstruments.CompactRio.SystemDesign.SystemModel
         /// </returns>
         protected ISystemModelContent GetOwningChassis(ISystemModelContent content)
         {
-            return content.AncestorContent.OfKind<CrioChassisKind>().FirstOrDefault();
+            return content.SelfAndAncestorContent.OfKind<CrioChassisKind>().FirstOrDefault();
         }
 
         /// <summary>
